@@ -16,6 +16,11 @@ namespace BrisaVan
         [STAThread]
         static void Main(string[] args)
         {
+            if (args.Length > 0 && args[0] == "-csplist")
+            {
+                certUtil();
+                return;
+            }
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             CertificateInstallerGUI certInstallerGUI = new CertificateInstallerGUI();
@@ -79,19 +84,19 @@ namespace BrisaVan
                 {
                     currentCSP = new StringCSPProp();
                     currentCSP.providerName = currentLine.Replace(PROVIDER_NAME_KEYWORD, "").Trim();
-
-                    // The name line comes before its type line, so providerType is still unset at
-                    // this point for a new entry.
-                    if (currentCSP.providerType.Contains("Key Storage Provider"))
-                    {
-                        result.Add(currentCSP);
-                    }
                 }
                 else if (currentLine.Contains(PROVIDER_TYPE_KEYWORD) == true)
                 {
                     // This assumes a name line has already been seen; a type line before any name
                     // line would find no current entry.
                     currentCSP.providerType = currentLine.Replace(PROVIDER_TYPE_KEYWORD, "").Trim();
+
+                    // The name line comes before its type line, so the entry is kept once its
+                    // type is known.
+                    if (currentCSP.providerType.Contains("Key Storage Provider"))
+                    {
+                        result.Add(currentCSP);
+                    }
                 }
             }
 

@@ -11,6 +11,7 @@ namespace BrisaVan.Tests
     /// </summary>
     public abstract class Sandbox
     {
+        protected static readonly string Repo = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
         protected static readonly string Home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
 
         static Sandbox()

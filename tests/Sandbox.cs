@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -17,6 +19,17 @@ namespace BrisaVan.Tests
         static Sandbox()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Home);
+        }
+
+        /// <summary>Runs a tool in Home, with the throwaway stores, and checks that it succeeds.</summary>
+        protected static void Run(string fileName, string arguments)
+        {
+            ProcessStartInfo startInfo = new ProcessStartInfo(fileName, arguments) { UseShellExecute = false, WorkingDirectory = Home };
+            using (Process process = Process.Start(startInfo))
+            {
+                process.WaitForExit();
+                Assert.True(process.ExitCode == 0, fileName + " " + arguments);
+            }
         }
     }
 }

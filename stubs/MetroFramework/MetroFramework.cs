@@ -35,16 +35,10 @@ namespace MetroFramework.Controls
 {
     public class MetroLabel : Label
     {
-        private MetroLabelWeight fontWeight = MetroLabelWeight.Regular;
-
         public MetroLabelWeight FontWeight
         {
-            get { return fontWeight; }
-            set
-            {
-                fontWeight = value;
-                Font = new Font(Font, value == MetroLabelWeight.Bold ? FontStyle.Bold : FontStyle.Regular);
-            }
+            get { return Font.Bold ? MetroLabelWeight.Bold : MetroLabelWeight.Regular; }
+            set { Font = new Font(Font, value == MetroLabelWeight.Bold ? FontStyle.Bold : FontStyle.Regular); }
         }
     }
 

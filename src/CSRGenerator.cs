@@ -84,6 +84,7 @@ namespace BrisaVan
             X509Store store = new X509Store("REQUEST", StoreLocation.CurrentUser);
             store.Open(OpenFlags.ReadWrite);
             store.Add(backupBouncyCastle);
+            store.Close();
 
             //Format final output csr text
             string output = "-----BEGIN NEW CERTIFICATE REQUEST-----\n" + csr + "\n-----END NEW CERTIFICATE REQUEST-----";

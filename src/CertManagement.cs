@@ -42,6 +42,7 @@ namespace BrisaVan
                 // request entry one year of validity, so a request older than that no longer
                 // matches.
                 X509Certificate2Collection requestsColl = store.Certificates.Find(X509FindType.FindByTimeValid, DateTime.Now, false);
+                store.Close();
                 Console.WriteLine("Total " + requestsColl.Count + " requests found.");
                 foreach (X509Certificate2 cert in requestsColl)
                 {
@@ -86,6 +87,7 @@ namespace BrisaVan
                         store.Remove(cert);
                     }
                 }
+                store.Close();
             }
             catch (Exception)
             {
@@ -105,6 +107,7 @@ namespace BrisaVan
                 // The request entry is removed only after Add succeeds, so a failed install leaves
                 // the request available for another attempt.
                 store.Add(myCertificate);
+                store.Close();
                 removeCertificateRequest();
                 return true;
             }
@@ -127,6 +130,7 @@ namespace BrisaVan
                 X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
                 store.Open(OpenFlags.MaxAllowed);
                 X509Certificate2Collection certColl = store.Certificates.Find(X509FindType.FindByTimeValid, DateTime.Now, false);
+                store.Close();
                 Console.WriteLine("Total " + certColl.Count + " requests found.");
                 foreach (X509Certificate2 cert in certColl)
                 {
@@ -168,6 +172,7 @@ namespace BrisaVan
             // With validOnly set to true, a certificate that fails validation gives an empty
             // collection, and null is returned.
             X509Certificate2Collection certColl = store.Certificates.Find(X509FindType.FindBySerialNumber, myCertificate.SerialNumber, true);
+            store.Close();
             if (certColl.Count == 0)
                 return null;
 

@@ -46,6 +46,7 @@ namespace BrisaVan
                 // Adding to the current user's root store can trigger a Windows confirmation
                 // prompt; declining throws and ends up in the catch.
                 trustedRootCerStore.Add(currentCert);
+                trustedRootCerStore.Close();
                 Console.WriteLine(" >> DONE INSTALL THAILAND NATIONAL ROOT CERTIFICATE AUTHROTITY'S CERTIFICATE TO TRUSTED ROOT CERTIFICATE STORE");
 
                 // Install Intermediate Certificate Authority Certificate.
@@ -54,6 +55,7 @@ namespace BrisaVan
                 X509Certificate2 intmCert = new X509Certificate2(GetEmbeddedResourceContent(intermediateKey));
                 intermediateCerStore.Open(OpenFlags.ReadWrite);
                 intermediateCerStore.Add(intmCert);
+                intermediateCerStore.Close();
                 Console.WriteLine(" >> DONE INSTALL SOLRIVIK CERTIFICATE AUTHORITY'S CERTIFICATE TO CA STORE");
                 success = true;
             }

@@ -104,6 +104,12 @@ namespace BrisaVan
             {
                 //All input is valid.
                 byte[] certPKCS12 = this.certMgr.exportP12(password);
+                if (certPKCS12 == null)
+                {
+                    // No valid certificate with this serial is in the Personal store, so nothing is written.
+                    MessageBox.Show("ไม่สามารถสร้าง KeyStore ได้ กรุณาติดต่อเจ้าหน้าที่", "KeyStore export failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
                 // Overwrites any existing file at the chosen path without asking; the dialog's own
                 // overwrite prompt is the only warning.
                 File.WriteAllBytes(saveDialog.FileName, certPKCS12);

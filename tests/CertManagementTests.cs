@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Org.BouncyCastle.Pkcs;
 using Org.BouncyCastle.Crypto.Parameters;
 using Xunit;
@@ -72,6 +74,33 @@ namespace BrisaVan.Tests
             Assert.Equal(certManagement.myCertificate.RawData, chain[0].Certificate.GetEncoded());
             RsaPrivateCrtKeyParameters privateKey = (RsaPrivateCrtKeyParameters)keyStore.GetKey(alias).Key;
             Assert.Equal(((RsaKeyParameters)chain[0].Certificate.GetPublicKey()).Modulus, privateKey.Modulus);
+        }
+
+        [Fact]
+        public void KeyStoreExportOfCertificateWithUntrustedChainWritesNoFile()
+        {
+            Run("openssl", "req -x509 -newkey rsa:2048 -nodes -keyout self.key -subj /CN=Self -out self.cer");
+            Run("openssl", "pkcs12 -export -in self.cer -inkey self.key -out self.p12 -passout pass:secret -macalg sha1 -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES");
+            Run("certmgr", "-add -c My self.cer");
+            Run("certmgr", "-importKey -c -p secret My self.p12");
+            CertManagement certManagement = new CertManagement(Path.Combine(Home, "self.cer"));
+            certManagement.findCertPrivateKey();
+            string keyStore = Path.Combine(Home, "self-keystore.p12");
+
+            using (PINForm pinForm = new PINForm(certManagement))
+            using (Timer closeMessage = new Timer { Interval = 500 })
+            {
+                pinForm.Show();
+                pinForm.Controls["txtPassword"].Text = "1234";
+                pinForm.Controls["txtConfirmPwd"].Text = "1234";
+                ((SaveFileDialog)typeof(PINForm).GetField("saveDialog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pinForm)).FileName = keyStore;
+                // The timer closes the message box that the export shows.
+                closeMessage.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Last().Close();
+                closeMessage.Start();
+                ((Button)pinForm.Controls["btnExportKeyStore"]).PerformClick();
+            }
+
+            Assert.False(File.Exists(keyStore));
         }
     }
 }

@@ -21,12 +21,18 @@ namespace BrisaVan.Tests
             File.WriteAllText(Path.Combine(Home, "ca.pem"), File.ReadAllText(Path.Combine(properties, "NRCA_ROOT.cer")) + File.ReadAllText(Path.Combine(properties, "SOLRIVIK_CA_INTERMEDIATE.cer")));
             Run("openssl", "req -new -newkey rsa:2048 -nodes -keyout user.key -subj /CN=User -out user.csr");
             Run(Path.Combine(Repo, "stubs", "ca", "sign"), "user.csr user.cer");
-            Run("openssl", "pkcs12 -export -in user.cer -inkey user.key -out user.p12 -passout pass:secret -macalg sha1 -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES");
-            Run("certmgr", "-add -c My user.cer");
-            Run("certmgr", "-importKey -c -p secret My user.p12");
+            AddToPersonalStoreWithKey("user");
             Run("cert-sync", "--user ca.pem");
             return Path.Combine(Home, "user.cer");
         });
+
+        /// <summary>Puts NAME.cer and its key, NAME.key, into the Personal store with Mono's certmgr.</summary>
+        private static void AddToPersonalStoreWithKey(string name)
+        {
+            Run("openssl", "pkcs12 -export -in " + name + ".cer -inkey " + name + ".key -out " + name + ".p12 -passout pass:secret -macalg sha1 -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES");
+            Run("certmgr", "-add -c My " + name + ".cer");
+            Run("certmgr", "-importKey -c -p secret My " + name + ".p12");
+        }
 
         [Fact]
         public void FileThatIsNoCertificateLeavesCertificateNull()
@@ -80,9 +86,7 @@ namespace BrisaVan.Tests
         public void KeyStoreExportOfCertificateWithUntrustedChainWritesNoFile()
         {
             Run("openssl", "req -x509 -newkey rsa:2048 -nodes -keyout self.key -subj /CN=Self -out self.cer");
-            Run("openssl", "pkcs12 -export -in self.cer -inkey self.key -out self.p12 -passout pass:secret -macalg sha1 -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES");
-            Run("certmgr", "-add -c My self.cer");
-            Run("certmgr", "-importKey -c -p secret My self.p12");
+            AddToPersonalStoreWithKey("self");
             CertManagement certManagement = new CertManagement(Path.Combine(Home, "self.cer"));
             certManagement.findCertPrivateKey();
             string keyStore = Path.Combine(Home, "self-keystore.p12");

@@ -34,7 +34,7 @@ namespace BrisaVan
                 // The empty password lets the same call load plain .cer, .crt and .pem files.
                 myCertificate = new X509Certificate2(certPath, "", X509KeyStorageFlags.Exportable);
                  
-                string sha1PublicKey = Convert.ToBase64String(sha256.ComputeHash(myCertificate.PublicKey.EncodedKeyValue.RawData));
+                string sha256PublicKey = Convert.ToBase64String(sha256.ComputeHash(myCertificate.PublicKey.EncodedKeyValue.RawData));
 
                 X509Store store = new X509Store("REQUEST", StoreLocation.CurrentUser);
                 store.Open(OpenFlags.MaxAllowed);
@@ -48,7 +48,7 @@ namespace BrisaVan
                 {
                     // Matching on the public-key hash pairs the issued certificate with its
                     // request even though subject, issuer and serial all differ.
-                    if (sha1PublicKey.Equals(Convert.ToBase64String(sha256.ComputeHash(cert.PublicKey.EncodedKeyValue.RawData))))
+                    if (sha256PublicKey.Equals(Convert.ToBase64String(sha256.ComputeHash(cert.PublicKey.EncodedKeyValue.RawData))))
                     {
                         myCertificate.PrivateKey = cert.PrivateKey;
                         Console.WriteLine("Set certificate private key complete");
@@ -71,7 +71,7 @@ namespace BrisaVan
             try
             {
                 SHA256 sha256 = System.Security.Cryptography.SHA256.Create();
-                string sha1PublicKey = Convert.ToBase64String(sha256.ComputeHash(myCertificate.PublicKey.EncodedKeyValue.RawData));
+                string sha256PublicKey = Convert.ToBase64String(sha256.ComputeHash(myCertificate.PublicKey.EncodedKeyValue.RawData));
 
                 X509Store store = new X509Store("REQUEST", StoreLocation.CurrentUser);
                 store.Open(OpenFlags.MaxAllowed);
@@ -79,7 +79,7 @@ namespace BrisaVan
                 Console.WriteLine("Total " + requestsColl.Count + " requests found.");
                 foreach (X509Certificate2 cert in requestsColl)
                 {
-                    if (sha1PublicKey.Equals(Convert.ToBase64String(sha256.ComputeHash(cert.PublicKey.EncodedKeyValue.RawData))))
+                    if (sha256PublicKey.Equals(Convert.ToBase64String(sha256.ComputeHash(cert.PublicKey.EncodedKeyValue.RawData))))
                     {
                         // Dropping the request entry after install stops later loads from pairing
                         // with it again. Errors here are swallowed so they cannot turn a
@@ -125,7 +125,7 @@ namespace BrisaVan
             try
             {
                 SHA256 sha256 = System.Security.Cryptography.SHA256.Create();
-                string sha1PublicKey = Convert.ToBase64String(sha256.ComputeHash(myCertificate.PublicKey.EncodedKeyValue.RawData));
+                string sha256PublicKey = Convert.ToBase64String(sha256.ComputeHash(myCertificate.PublicKey.EncodedKeyValue.RawData));
 
                 X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
                 store.Open(OpenFlags.MaxAllowed);
@@ -134,7 +134,7 @@ namespace BrisaVan
                 Console.WriteLine("Total " + certColl.Count + " requests found.");
                 foreach (X509Certificate2 cert in certColl)
                 {
-                    if (sha1PublicKey.Equals(Convert.ToBase64String(sha256.ComputeHash(cert.PublicKey.EncodedKeyValue.RawData))))
+                    if (sha256PublicKey.Equals(Convert.ToBase64String(sha256.ComputeHash(cert.PublicKey.EncodedKeyValue.RawData))))
                     {
                         if (cert.HasPrivateKey)
                         {

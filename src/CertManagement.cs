@@ -198,16 +198,16 @@ namespace BrisaVan
 
                 MemoryStream outputStream = new MemoryStream();
                 //Create key store
-                var store509 = new Org.BouncyCastle.Pkcs.Pkcs12Store();
+                var p12Store = new Org.BouncyCastle.Pkcs.Pkcs12Store();
                 //Create secure random generator
                 var randomGen = new Org.BouncyCastle.Crypto.Prng.CryptoApiRandomGenerator();
                 var random = new Org.BouncyCastle.Security.SecureRandom(randomGen);
 
                 //Create certificate entry
-                store509.SetKeyEntry(cert.GetNameInfo(X509NameType.SimpleName, false), new Org.BouncyCastle.Pkcs.AsymmetricKeyEntry(Org.BouncyCastle.Security.DotNetUtilities.GetKeyPair(cert.PrivateKey).Private), chainEntry);
+                p12Store.SetKeyEntry(cert.GetNameInfo(X509NameType.SimpleName, false), new Org.BouncyCastle.Pkcs.AsymmetricKeyEntry(Org.BouncyCastle.Security.DotNetUtilities.GetKeyPair(cert.PrivateKey).Private), chainEntry);
 
                 //Save encrypted key store to the output stream
-                store509.Save(outputStream, password.ToCharArray(), random);
+                p12Store.Save(outputStream, password.ToCharArray(), random);
 
                 // Only the first matching certificate is exported.
                 return outputStream.ToArray();

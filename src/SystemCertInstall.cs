@@ -41,11 +41,11 @@ namespace BrisaVan
                 // Install Thailand National Root Certificate Authority (NRCA) Certificate.
                 Console.WriteLine(" >> BEGIN INSTALL THAILAND NATIONAL ROOT CERTIFICATE AUTHROTITY'S CERTIFICATE TO TRUSTED ROOT CERTIFICATE STORE");
                 X509Store trustedRootCerStore = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
-                var currentCert = new X509Certificate2(GetEmbeddedResourceContent(rootKey));
+                var rootCert = new X509Certificate2(GetEmbeddedResourceContent(rootKey));
                 trustedRootCerStore.Open(OpenFlags.ReadWrite);
                 // Adding to the current user's root store can trigger a Windows confirmation
                 // prompt; declining throws and ends up in the catch.
-                trustedRootCerStore.Add(currentCert);
+                trustedRootCerStore.Add(rootCert);
                 trustedRootCerStore.Close();
                 Console.WriteLine(" >> DONE INSTALL THAILAND NATIONAL ROOT CERTIFICATE AUTHROTITY'S CERTIFICATE TO TRUSTED ROOT CERTIFICATE STORE");
 
